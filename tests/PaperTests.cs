@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [Collection("site")]
@@ -7,9 +9,84 @@ public class PaperTests
 
     public PaperTests(Site site) => browser = new Browser(site);
 
+    // The basket as shown: "type:id,id type:id".
+    string Basket() => Regex.Replace(string.Concat(Regex.Matches(browser.Html,
+        "name=\"Repeater10\\$ctl\\d+\\$(HiddenField1|Repeater1\\$ctl\\d+\\$PageIDs)\"[^>]*value=\"(\\d+)\"")
+        .Select(m => (m.Groups[1].Value == "HiddenField1" ? " " : ",") + m.Groups[2].Value + (m.Groups[1].Value == "HiddenField1" ? ":" : ""))), ":,", ":").Trim();
+
+    // Picks the questions listed at these places of Paper.aspx?{query}.
+    void Pick(string query, params int[] places)
+    {
+        browser.Get("Paper.aspx?" + query);
+        foreach (int place in places)
+            browser.Click("Repeater2$ctl0" + place + "$Button7");
+    }
+
     [Fact]
     public void StartsWithAnEmptyBasket()
     {
+        Assert.DoesNotContain("<h3>", browser.Get("Paper.aspx"));
+    }
+
+    [Fact]
+    public void PicksQuestionsFromAClassAndAKnowledgePoint()
+    {
+        Pick("cid=3", 3, 0);
+        Assert.Equal("2:4 1:1", Basket());
+        Assert.Matches("一、填空题(.|\n)*二、单选题", browser.Html);
+        Pick("kid=1&cid=3", 1, 2);
+        Assert.Equal("2:4 1:1,2 3:5", Basket());
+        Assert.Contains("value=\"[-]试题篮\" id=\"Repeater2_ctl00", browser.Html);
+        browser.Click("Repeater2$ctl00$Button7");
+        Assert.Equal("2:4 1:2 3:5", Basket());
+        Assert.Contains("value=\"[+]试题篮\" id=\"Repeater2_ctl00", browser.Html);
+        Assert.DoesNotContain("Button7", browser.Get("Paper.aspx?cid=abc"));
+    }
+
+    [Fact]
+    public void RemovesQuestions()
+    {
+        Pick("cid=3", 0, 1, 3);
+        browser.Click("Repeater10$ctl01$Repeater1$ctl00$Button4");
+        Assert.Equal("1:1,2", Basket());
+        browser.Click("Repeater10$ctl00$Repeater1$ctl00$Button4");
+        Assert.Equal("1:2", Basket());
+    }
+
+    [Fact]
+    public void MovesQuestions()
+    {
+        Pick("cid=3", 0, 1, 2);
+        browser.Click("Repeater10$ctl00$Repeater1$ctl00$Button3");
+        Assert.Equal("1:2,1,3", Basket());
+        browser.Click("Repeater10$ctl00$Repeater1$ctl02$Button2");
+        Assert.Equal("1:2,3,1", Basket());
+        browser.Choose("Repeater10$ctl00$Repeater1$ctl02$DropDownList1", "2");
+        Assert.Equal("1:1,2,3", Basket());
+        browser.Click("Repeater10$ctl00$Repeater1$ctl00$Button3");
+        Assert.Equal("1:2,1,3", Basket());
+    }
+
+    [Fact]
+    public void MovesSections()
+    {
+        Pick("cid=3", 0, 3, 4);
+        browser.Click("Repeater10$ctl00$Button5");
+        Assert.Equal("1:1 2:4 3:5", Basket());
+        browser.Click("Repeater10$ctl02$Button6");
+        Assert.Equal("1:1 2:4 3:5", Basket());
+        browser.Click("Repeater10$ctl00$Button6");
+        Assert.Equal("2:4 1:1 3:5", Basket());
+        browser.Click("Repeater10$ctl02$Button5");
+        Assert.Equal("2:4 3:5 1:1", Basket());
+        Assert.Matches("一、填空题(.|\n)*二、解答题(.|\n)*三、单选题", browser.Html);
+    }
+
+    [Fact]
+    public void NewPaperEmptiesTheBasket()
+    {
+        Pick("cid=3", 0, 3);
+        browser.Get("default.aspx?menu=clear");
         Assert.DoesNotContain("<h3>", browser.Get("Paper.aspx"));
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
-using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Net.Sockets;
@@ -55,12 +54,8 @@ public class Browser
 
     public string Get(string page) => Load(client.GetAsync(root + page).Result);
 
-    // Clicks the submit button whose value is text, in the n-th place it stands.
-    public string Click(string text, int n = 0)
-    {
-        var button = Regex.Matches(Html, "<input type=\"submit\" name=\"([^\"]+)\" value=\"" + Regex.Escape(text) + "\"").ElementAt(n);
-        return Post(new Dictionary<string, string> { [button.Groups[1].Value] = text });
-    }
+    // Clicks the submit button of that name.
+    public string Click(string name) => Post(new Dictionary<string, string> { [name] = Regex.Match(Html, "name=\"" + Regex.Escape(name) + "\" value=\"([^\"]*)\"").Groups[1].Value });
 
     // Chooses value in a list that posts back when it changes.
     public string Choose(string name, string value) => Post(new Dictionary<string, string> { [name] = value, ["__EVENTTARGET"] = name });
@@ -68,7 +63,7 @@ public class Browser
     public string Post(Dictionary<string, string> changes)
     {
         var form = new Dictionary<string, string>();
-        foreach (Match input in Regex.Matches(Html, "<input type=\"hidden\" name=\"([^\"]+)\"[^>]*?value=\"([^\"]*)\""))
+        foreach (Match input in Regex.Matches(Html, "<input type=\"hidden\"[^>]* name=\"([^\"]+)\"[^>]* value=\"([^\"]*)\""))
             form[input.Groups[1].Value] = WebUtility.HtmlDecode(input.Groups[2].Value);
         foreach (Match select in Regex.Matches(Html, "<select name=\"([^\"]+)\".*?</select>", RegexOptions.Singleline))
         {

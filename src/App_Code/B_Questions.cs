@@ -24,6 +24,17 @@ namespace EvreTix.BLL
             return dt.Rows.Count > 0 ? dt : null;
         }
 
+        //栏目的试题,p_Knowledge不为0时只取该知识点的
+        public DataTable GetSelectByCid(int p_Class, int p_Knowledge)
+        {
+            string filter = "p_Class = '" + p_Class + "'";
+            if (p_Knowledge > 0)
+            {
+                filter += " AND p_Knowledge = '" + p_Knowledge + "'";
+            }
+            return DataHelper.Select("Questions", filter);
+        }
+
         public M_Questions GetSelect(int p_id)
         {
             M_Questions model = new M_Questions();

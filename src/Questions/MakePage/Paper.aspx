@@ -8,6 +8,15 @@
 </head>
 <body>
     <form id="form1" runat="server">
+    <asp:Repeater ID="Repeater2" runat="server">
+        <ItemTemplate>
+            <div>
+            <asp:Button ID="Button7" runat="server" OnClick="Button7_Click" CommandArgument='<%# Eval("p_id") %>' Text='<%# GetText(Eval("p_id").ToString()) %>' />
+            <%# Eval("p_title") %> 题型:<%# Gettxname(Eval("p_Type").ToString()) %>
+            <%# Getndname(Eval("p_Difficulty").ToString()) %> 知识点:<%# GetKnowledge(Eval("p_Knowledge").ToString()) %> 试卷:<%# GetPaper(Eval("p_Paper").ToString()) %>
+            </div>
+        </ItemTemplate>
+    </asp:Repeater>
     <asp:Repeater ID="Repeater10" runat="server">
         <ItemTemplate>
             <asp:HiddenField ID="HiddenField1" runat="server" Value='<%# Container.DataItem %>' />

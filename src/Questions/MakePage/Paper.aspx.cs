@@ -115,6 +115,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                 {
                     iList.Remove(iList[i]);
                     Session["type"] = iList;
+                    i--;
                 }
             }
         }
@@ -145,6 +146,8 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
             Repeater10.DataSource = iList;
             Repeater10.DataBind();
         }
+        Repeater2.DataSource = qll.GetSelectByCid(DataConverter.CLng(Request.QueryString["cid"]), DataConverter.CLng(Request.QueryString["kid"]));
+        Repeater2.DataBind();
     }
 
     protected void OnInits(object sender, EventArgs e)
@@ -262,6 +265,38 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
             iList.Remove(iList[repeaterItem.ItemIndex]);
             Session["type"] = iList;
         }
+        readdata();
+    }
+
+    //试题加入或移出试题篮
+    protected void Button7_Click(object sender, EventArgs e)
+    {
+        Button button = (Button)sender;
+        M_Questions select = qll.GetSelect(DataConverter.CLng(button.CommandArgument));
+        string type = select.p_Type.ToString();
+        IList<string> iList = new List<string>();
+        if (Session["type"] != null)
+        {
+            iList = (List<string>)Session["type"];
+        }
+        List<string> ids = new List<string>(Convert.ToString(Session["hiddenid" + type]).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries));
+        if (ids.Remove(select.p_id.ToString()))
+        {
+            if (ids.Count == 0)
+            {
+                iList.Remove(type);
+            }
+        }
+        else
+        {
+            ids.Add(select.p_id.ToString());
+            if (iList.IndexOf(type) == -1)
+            {
+                iList.Add(type);
+            }
+        }
+        Session["hiddenid" + type] = ids.Count > 0 ? string.Join(",", ids.ToArray()) + "," : "";
+        Session["type"] = iList;
         readdata();
     }
 
@@ -453,7 +488,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
         {
             iList = (List<string>)Session["type"];
         }
-        int num = 0;
+        int num = iList.IndexOf(value);
         for (int i = 0; i < iList.Count; i++)
         {
             if (iList[i] == value)
@@ -505,8 +540,8 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                     iList2.Add(iList[i]);
                 }
             }
+            Session["type"] = iList2;
         }
-        Session["type"] = iList2;
         readdata();
     }
 }
