@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -88,5 +89,28 @@ public class PaperTests
         Pick("cid=3", 0, 3);
         browser.Get("default.aspx?menu=clear");
         Assert.DoesNotContain("<h3>", browser.Get("Paper.aspx"));
+    }
+
+    [Theory]
+    [InlineData("8", "26cm 36.8cm")]
+    [InlineData("4", "21cm 29.7cm")]
+    public void ExportsThePaperToWord(string paperType, string size)
+    {
+        Pick("cid=3", 3, 0, 1);
+        browser.Click("Repeater10$ctl01$Repeater1$ctl01$Button2");
+        browser.Get("default.aspx");
+        string doc = browser.Post(new Dictionary<string, string> { ["PaperType"] = paperType, ["Button1"] = "导出Word" });
+        Assert.EndsWith("/OutWord.aspx?type=" + paperType, browser.Address.ToString());
+        Assert.Equal("application/msword", browser.Response.Content.Headers.ContentType.MediaType);
+        Assert.EndsWith(".doc", browser.Response.Content.Headers.ContentDisposition.FileName);
+        Assert.Matches("一、填空题</h3><p>1. 一次函数.*</p><h3>二、单选题</h3><p>2. 方程 3x-6=0.*</p><p>3. 方程 2x\\+1=5", doc);
+        Assert.Contains("size: " + size + ";", doc);
+    }
+
+    [Fact]
+    public void GoesBackToTheComposer()
+    {
+        browser.Get("Paper.aspx");
+        Assert.Contains("<script>top.location='default.aspx';</script>", browser.Click("Button2"));
     }
 }

@@ -8,6 +8,7 @@
 </head>
 <body>
     <form id="form1" runat="server">
+    <asp:Button ID="Button2" runat="server" Text="返回组卷" OnClick="Button2_Click" />
     <asp:Repeater ID="Repeater2" runat="server">
         <ItemTemplate>
             <div>

@@ -313,7 +313,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
 
     protected void Button2_Click(object sender, EventArgs e)
     {
-        base.Response.Write("<script>top.location='./Makepage/default.aspx';</script>");
+        base.Response.Write("<script>top.location='default.aspx';</script>");
     }
 
     protected void Button2_Click1(object sender, EventArgs e)
