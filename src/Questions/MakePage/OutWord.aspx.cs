@@ -38,7 +38,7 @@ public partial class Questions_MakePage_OutWord : System.Web.UI.Page
         string size = (Request.QueryString["type"] == "8") ? "26cm 36.8cm" : "21cm 29.7cm";
         Response.ContentType = "application/msword";
         Response.AddHeader("Content-Disposition", "attachment; filename=" + DataSecurity.MakeFileRndName() + ".doc");
-        Response.Write("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" /><style>@page Section1 { size: " + size + "; } div.Section1 { page: Section1; }</style></head><body><div class=\"Section1\">" + text + "</div></body></html>");
+        Response.Write("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" /><style>@page { size: " + size + "; } @page Section1 { size: " + size + "; } div.Section1 { page: Section1; }</style></head><body><div class=\"Section1\">" + text + "</div></body></html>");
         Response.End();
     }
 }
