@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using EvreTix.Common;
 using EvreTix.Model;
 
@@ -11,11 +10,7 @@ namespace EvreTix.BLL
         public M_Papers_System GetSelect(int p_id)
         {
             M_Papers_System model = new M_Papers_System();
-            DataTable dt = DataHelper.Select("Papers_System", "p_id = '" + p_id + "'");
-            if (dt.Rows.Count > 0)
-            {
-                model.p_name = dt.Rows[0]["p_name"].ToString();
-            }
+            model.p_name = DataHelper.Value("Papers_System", "p_id = '" + p_id + "'", "p_name");
             return model;
         }
     }

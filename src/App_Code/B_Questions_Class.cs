@@ -17,11 +17,7 @@ namespace EvreTix.BLL
         public M_Questions_Class GetSelect(int C_Id)
         {
             M_Questions_Class model = new M_Questions_Class();
-            DataTable dt = DataHelper.Select("Questions_Class", "C_Id = '" + C_Id + "'");
-            if (dt.Rows.Count > 0)
-            {
-                model.C_ClassName = dt.Rows[0]["C_ClassName"].ToString();
-            }
+            model.C_ClassName = DataHelper.Value("Questions_Class", "C_Id = '" + C_Id + "'", "C_ClassName");
             return model;
         }
     }

@@ -26,12 +26,7 @@ namespace EvreTix.BLL
         public M_Questions_Knowledge GetSelectById(int K_id)
         {
             M_Questions_Knowledge model = new M_Questions_Knowledge();
-            DataTable dt = DataHelper.Select("Questions_Knowledge", "K_id = '" + K_id + "'");
-            if (dt.Rows.Count > 0)
-            {
-                model.K_id = K_id;
-                model.K_name = dt.Rows[0]["K_name"].ToString();
-            }
+            model.K_name = DataHelper.Value("Questions_Knowledge", "K_id = '" + K_id + "'", "K_name");
             return model;
         }
     }

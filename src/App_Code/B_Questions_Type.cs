@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using EvreTix.Common;
 using EvreTix.Model;
 
@@ -11,11 +10,7 @@ namespace EvreTix.BLL
         public M_Questions_Type GetSelectById(int T_Id)
         {
             M_Questions_Type model = new M_Questions_Type();
-            DataTable dt = DataHelper.Select("Questions_Type", "T_Id = '" + T_Id + "'");
-            if (dt.Rows.Count > 0)
-            {
-                model.T_Name = dt.Rows[0]["T_Name"].ToString();
-            }
+            model.T_Name = DataHelper.Value("Questions_Type", "T_Id = '" + T_Id + "'", "T_Name");
             return model;
         }
     }

@@ -29,5 +29,12 @@ namespace EvreTix.Common
                 return dt;
             }
         }
+
+        //第一行某列的值,没有行时为null
+        public static string Value(string table, string filter, string column)
+        {
+            DataTable dt = Select(table, filter);
+            return dt.Rows.Count > 0 ? dt.Rows[0][column].ToString() : null;
+        }
     }
 }
