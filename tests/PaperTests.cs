@@ -20,7 +20,7 @@ public class PaperTests
     {
         browser.Get("Paper.aspx?" + query);
         foreach (int place in places)
-            browser.Click("Repeater2$ctl0" + place + "$Button7");
+            browser.Click("Repeater2$ctl" + place.ToString("00") + "$Button7");
     }
 
     [Fact]
@@ -66,6 +66,19 @@ public class PaperTests
         Assert.Equal("1:1,2,3", Basket());
         browser.Click("Repeater10$ctl00$Repeater1$ctl00$Button3");
         Assert.Equal("1:2,1,3", Basket());
+    }
+
+    [Fact]
+    public void MovesQuestionsPastTheTenth()
+    {
+        Pick("cid=3", 0, 1, 2);
+        Pick("cid=4", 2, 3, 4, 5, 6, 7, 8, 9);
+        browser.Click("Repeater10$ctl00$Repeater1$ctl10$Button2");
+        Assert.Equal("1:1,2,3,9,10,11,12,13,14,16,15", Basket());
+        browser.Click("Repeater10$ctl00$Repeater1$ctl09$Button3");
+        Assert.Equal("1:1,2,3,9,10,11,12,13,14,15,16", Basket());
+        browser.Choose("Repeater10$ctl00$Repeater1$ctl10$DropDownList1", "1");
+        Assert.Equal("1:16,1,2,3,9,10,11,12,13,14,15", Basket());
     }
 
     [Fact]

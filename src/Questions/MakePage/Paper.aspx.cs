@@ -68,17 +68,17 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                 {
                     for (int k = 0; k < dataTable.Rows.Count; k++)
                     {
-                        if (Request.Form[string.Concat("Repeater10$ctl0", i, "$Repeater1$ctl0", k, "$DropDownList1")] != null && Request.Form[string.Concat("Repeater10$ctl0", i, "$Repeater1$ctl0", k, "$DropDownList1")] != "")
+                        if (Request.Form[string.Concat("Repeater10$ctl", i.ToString("00"), "$Repeater1$ctl", k.ToString("00"), "$DropDownList1")] != null && Request.Form[string.Concat("Repeater10$ctl", i.ToString("00"), "$Repeater1$ctl", k.ToString("00"), "$DropDownList1")] != "")
                         {
                             string text2 = "";
-                            int num = DataConverter.CLng(Request.Form[string.Concat("Repeater10$ctl0", i, "$Repeater1$ctl0", k, "$PageIDs")]);
+                            int num = DataConverter.CLng(Request.Form[string.Concat("Repeater10$ctl", i.ToString("00"), "$Repeater1$ctl", k.ToString("00"), "$PageIDs")]);
                             string text3 = Session["hiddenid" + iList[i]].ToString();
                             string[] array = text3.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                             for (int j = 0; j < array.Length; j++)
                             {
                                 if (num != DataConverter.CLng(array[j].ToString()))
                                 {
-                                    if (Request.Form[string.Concat("Repeater10$ctl0", i, "$Repeater1$ctl0", k, "$DropDownList1")] == array[j].ToString())
+                                    if (Request.Form[string.Concat("Repeater10$ctl", i.ToString("00"), "$Repeater1$ctl", k.ToString("00"), "$DropDownList1")] == array[j].ToString())
                                     {
                                         if (k < j)
                                         {
@@ -94,7 +94,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                                         text2 = text2 + "," + array[j];
                                     }
                                 }
-                                else if (Request.Form[string.Concat("Repeater10$ctl0", i, "$Repeater1$ctl0", k, "$DropDownList1")] == num.ToString())
+                                else if (Request.Form[string.Concat("Repeater10$ctl", i.ToString("00"), "$Repeater1$ctl", k.ToString("00"), "$DropDownList1")] == num.ToString())
                                 {
                                     text2 = text2 + "," + array[j];
                                 }
@@ -331,9 +331,9 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
         for (int i = 0; i < dataTable.Rows.Count; i++)
         {
             string text2 = "";
-            if (num.ToString() == Request.Form[string.Concat("Repeater10$ctl0", repeaterItem.ItemIndex, "$Repeater1$ctl0", i, "$PageIDs")] && Request.Form[string.Concat("Repeater10$ctl0", repeaterItem.ItemIndex, "$Repeater1$ctl0", (i - 1).ToString(), "$PageIDs")] != null)
+            if (num.ToString() == Request.Form[string.Concat("Repeater10$ctl", repeaterItem.ItemIndex.ToString("00"), "$Repeater1$ctl", i.ToString("00"), "$PageIDs")] && Request.Form[string.Concat("Repeater10$ctl", repeaterItem.ItemIndex.ToString("00"), "$Repeater1$ctl", (i - 1).ToString("00"), "$PageIDs")] != null)
             {
-                text2 = Request.Form[string.Concat("Repeater10$ctl0", repeaterItem.ItemIndex, "$Repeater1$ctl0", (i - 1).ToString(), "$PageIDs")];
+                text2 = Request.Form[string.Concat("Repeater10$ctl", repeaterItem.ItemIndex.ToString("00"), "$Repeater1$ctl", (i - 1).ToString("00"), "$PageIDs")];
             }
             if (text2 != null && text2 != "")
             {
@@ -394,9 +394,9 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
         for (int i = 0; i < dataTable.Rows.Count; i++)
         {
             string text = "";
-            if (num.ToString() == Request.Form[string.Concat("Repeater10$ctl0", repeaterItem.ItemIndex, "$Repeater1$ctl0", i, "$PageIDs")] && Request.Form[string.Concat("Repeater10$ctl0", repeaterItem.ItemIndex, "$Repeater1$ctl0", (i + 1).ToString(), "$PageIDs")] != null)
+            if (num.ToString() == Request.Form[string.Concat("Repeater10$ctl", repeaterItem.ItemIndex.ToString("00"), "$Repeater1$ctl", i.ToString("00"), "$PageIDs")] && Request.Form[string.Concat("Repeater10$ctl", repeaterItem.ItemIndex.ToString("00"), "$Repeater1$ctl", (i + 1).ToString("00"), "$PageIDs")] != null)
             {
-                text = Request.Form[string.Concat("Repeater10$ctl0", repeaterItem.ItemIndex, "$Repeater1$ctl0", (i + 1).ToString(), "$PageIDs")];
+                text = Request.Form[string.Concat("Repeater10$ctl", repeaterItem.ItemIndex.ToString("00"), "$Repeater1$ctl", (i + 1).ToString("00"), "$PageIDs")];
             }
             if (text != null && text != "")
             {
