@@ -40,8 +40,6 @@ public partial class Questions_MakePage_Default : System.Web.UI.Page
         if (Request.QueryString["id"] != null)
         {
             int KsID = DataConverter.CLng(Request.QueryString["id"]);
-            DataTable DT = cll.GetSelectByC_ClassId(KsID);
-            M_Questions_Class kllModel = cll.GetSelect(KsID);
             InitTreeNode(tvNav.Nodes, KsID);
         }
 

@@ -25,14 +25,6 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         function.SetPageNoCache();
-        if (Request.QueryString["cid"] != null)
-        {
-            int cid = DataConverter.CLng(Request.QueryString["cid"]);
-        }
-        if (Request.QueryString["kid"] != null)
-        {
-            int kid = DataConverter.CLng(Request.QueryString["kid"]);
-        }
         IList<string> iList = new List<string>();
         if (Session["type"] != null)
         {
@@ -51,19 +43,6 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                     Session["hiddenid" + iList[i]] = Session["hiddenid" + iList[i]].ToString() + ",";
                 }
                 DataTable dataTable = qll.SelectSession(Session["hiddenid" + iList[i]].ToString());
-                IList<int> list = new List<int>();
-                DataTable dataTable2 = qll.SelectSession(Session["hiddenid" + iList[i]].ToString());
-                if (dataTable2 != null)
-                {
-                    int count = dataTable2.Rows.Count;
-                    for (int j = 0; j < count; j++)
-                    {
-                        if (list.IndexOf(DataConverter.CLng(dataTable2.Rows[j]["p_Type"].ToString())) == -1)
-                        {
-                            list.Add(DataConverter.CLng(dataTable2.Rows[j]["p_Type"].ToString()));
-                        }
-                    }
-                }
                 if (dataTable != null)
                 {
                     for (int k = 0; k < dataTable.Rows.Count; k++)
@@ -238,10 +217,6 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
         {
             iList = (List<string>)Session["type"];
         }
-        if (Request.QueryString["cid"] != null)
-        {
-            int cid = DataConverter.CLng(Request.QueryString["cid"]);
-        }
         string text = (Session["hiddenid" + iList[repeaterItem.ItemIndex].ToString()] != null) ? Session["hiddenid" + iList[repeaterItem.ItemIndex].ToString()].ToString() : "";
         if (BaseClass.Left(text, 1) == ",")
         {
@@ -321,7 +296,6 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
         Button button = (Button)sender;
         int num = DataConverter.CLng(button.CommandArgument);
         RepeaterItem repeaterItem = (RepeaterItem)button.Parent.Parent.Parent;
-        HiddenField hiddenField = (HiddenField)repeaterItem.FindControl("HiddenField1");
         IList<string> iList = new List<string>();
         if (Session["type"] != null)
         {
@@ -458,7 +432,6 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
 
     public DataTable Page_list(object types)
     {
-        PagedDataSource pagedDataSource = new PagedDataSource();
         DataTable dataTable = qll.SelectSession(Session["hiddenid" + types.ToString()].ToString());
         string text = Session["hiddenid" + types.ToString()].ToString();
         DataTable dataTable2 = dataTable;
