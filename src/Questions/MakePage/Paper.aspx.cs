@@ -137,8 +137,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
         if (Session["hiddenid" + hiddenField.Value] != null)
         {
             string text = Session["hiddenid" + hiddenField.Value].ToString();
-            string text2 = text;
-            string[] array = text2.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+            string[] array = text.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < array.Length; i++)
             {
                 dropDownList.Items.Add(new ListItem((i + 1).ToString(), array[i].ToString()));
@@ -313,8 +312,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
             {
                 string text3 = "";
                 string text4 = Session["hiddenid" + iList[repeaterItem.ItemIndex]].ToString();
-                string text5 = text4;
-                string[] array = text5.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                string[] array = text4.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 for (int j = 0; j < array.Length; j++)
                 {
                     if (num != DataConverter.CLng(array[j].ToString()))
@@ -376,8 +374,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
             {
                 string text2 = "";
                 string text3 = Session["hiddenid" + iList[repeaterItem.ItemIndex]].ToString();
-                string text4 = text3;
-                string[] array = text4.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                string[] array = text3.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 for (int j = 0; j < array.Length; j++)
                 {
                     if (num != DataConverter.CLng(array[j].ToString()))
@@ -413,16 +410,14 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                 Session["hiddenid" + iList[repeaterItem.ItemIndex]] = text2;
                 if (dataTable != null)
                 {
-                    DataTable dataTable2 = dataTable;
-                    dataTable2.Clear();
+                    dataTable.Clear();
                     string text5 = Session["hiddenid" + iList[repeaterItem.ItemIndex]].ToString();
-                    string text6 = text5;
-                    string[] array2 = text6.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] array2 = text5.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                     for (int j = 0; j < array2.Length; j++)
                     {
                         DataTable dataTable3 = qll.SelectSession(array2[j]);
                         DataRow dr = dataTable3.Rows[0];
-                        dataTable2.ImportRow(dr);
+                        dataTable.ImportRow(dr);
                     }
                     readdata();
                 }
@@ -434,19 +429,17 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
     {
         DataTable dataTable = qll.SelectSession(Session["hiddenid" + types.ToString()].ToString());
         string text = Session["hiddenid" + types.ToString()].ToString();
-        DataTable dataTable2 = dataTable;
-        if (dataTable2 != null)
+        if (dataTable != null)
         {
-            dataTable2.Clear();
+            dataTable.Clear();
         }
-        string text2 = text;
-        string[] array = text2.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+        string[] array = text.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
         for (int i = 0; i < array.Length; i++)
         {
             DataTable dataTable3 = qll.SelectSession(array[i]);
-            dataTable2.ImportRow(dataTable3.Rows[0]);
+            dataTable.ImportRow(dataTable3.Rows[0]);
         }
-        return dataTable2;
+        return dataTable;
     }
 
     protected void Button6_Click(object sender, EventArgs e)
