@@ -84,10 +84,10 @@ public partial class Questions_MakePage_Default : System.Web.UI.Page
         {
             Nd = new TreeNode();
             Nd.Value = FDr.K_id.ToString();
-            Nd.Text = FDr.K_name.ToString();
+            Nd.Text = FDr.K_name;
             Nd.NavigateUrl = "Paper.aspx?kid=" + FDr.K_id.ToString() + "&cid=" + ParentID.ToString();
             Nd.Target = "main";
-            Nd.ToolTip = FDr.K_name.ToString();
+            Nd.ToolTip = FDr.K_name;
             Nds.Add(Nd);
         }
 

@@ -55,9 +55,9 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                             string[] array = text3.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                             for (int j = 0; j < array.Length; j++)
                             {
-                                if (num != DataConverter.CLng(array[j].ToString()))
+                                if (num != DataConverter.CLng(array[j]))
                                 {
-                                    if (Request.Form[string.Concat("Repeater10$ctl", i.ToString("00"), "$Repeater1$ctl", k.ToString("00"), "$DropDownList1")] == array[j].ToString())
+                                    if (Request.Form[string.Concat("Repeater10$ctl", i.ToString("00"), "$Repeater1$ctl", k.ToString("00"), "$DropDownList1")] == array[j])
                                     {
                                         if (k < j)
                                         {
@@ -140,7 +140,7 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
             string[] array = text.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < array.Length; i++)
             {
-                dropDownList.Items.Add(new ListItem((i + 1).ToString(), array[i].ToString()));
+                dropDownList.Items.Add(new ListItem((i + 1).ToString(), array[i]));
             }
             dropDownList.Items.Insert(0, new ListItem("", ""));
         }
@@ -315,9 +315,9 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                 string[] array = text4.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 for (int j = 0; j < array.Length; j++)
                 {
-                    if (num != DataConverter.CLng(array[j].ToString()))
+                    if (num != DataConverter.CLng(array[j]))
                     {
-                        if (text2 == array[j].ToString())
+                        if (text2 == array[j])
                         {
                             if (i < j)
                             {
@@ -377,9 +377,9 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
                 string[] array = text3.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                 for (int j = 0; j < array.Length; j++)
                 {
-                    if (num != DataConverter.CLng(array[j].ToString()))
+                    if (num != DataConverter.CLng(array[j]))
                     {
-                        if (text == array[j].ToString())
+                        if (text == array[j])
                         {
                             if (i < j)
                             {
