@@ -21,24 +21,24 @@ public partial class Questions_MakePage_OutWord : System.Web.UI.Page
         {
             iList = (List<string>)Session["type"];
         }
-        StringBuilder text = new StringBuilder();
-        int num = 0;
+        StringBuilder body = new StringBuilder();
+        int number = 0;
         for (int i = 0; i < iList.Count; i++)
         {
-            M_Questions_Type selectById = tll.GetSelectById(DataConverter.CLng(iList[i]));
-            text.Append("<h3>" + new GetChineseNum((i + 1).ToString(), "1").GetChinNum() + "、" + selectById.T_Name + "</h3>");
-            string[] array = Convert.ToString(Session["hiddenid" + iList[i]]).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
-            for (int j = 0; j < array.Length; j++)
+            M_Questions_Type typeModel = tll.GetSelectById(DataConverter.CLng(iList[i]));
+            body.Append("<h3>" + new GetChineseNum((i + 1).ToString(), "1").GetChinNum() + "、" + typeModel.T_Name + "</h3>");
+            string[] ids = Convert.ToString(Session["hiddenid" + iList[i]]).Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
+            for (int j = 0; j < ids.Length; j++)
             {
-                DataTable dataTable = qll.SelectSession(array[j]);
-                num++;
-                text.Append("<p>" + num + ". " + dataTable.Rows[0]["p_title"] + "</p>");
+                DataTable question = qll.SelectSession(ids[j]);
+                number++;
+                body.Append("<p>" + number + ". " + question.Rows[0]["p_title"] + "</p>");
             }
         }
         string size = (Request.QueryString["type"] == "8") ? "26cm 36.8cm" : "21cm 29.7cm";
         Response.ContentType = "application/msword";
         Response.AddHeader("Content-Disposition", "attachment; filename=" + DataSecurity.MakeFileRndName() + ".doc");
-        Response.Write("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" /><style>@page { size: " + size + "; } @page Section1 { size: " + size + "; } div.Section1 { page: Section1; }</style></head><body><div class=\"Section1\">" + text + "</div></body></html>");
+        Response.Write("<html><head><meta http-equiv=\"Content-Type\" content=\"text/html; charset=utf-8\" /><style>@page { size: " + size + "; } @page Section1 { size: " + size + "; } div.Section1 { page: Section1; }</style></head><body><div class=\"Section1\">" + body + "</div></body></html>");
         Response.End();
     }
 }
