@@ -18,10 +18,6 @@ public partial class Questions_MakePage_Paper : System.Web.UI.Page
 
     B_Papers_System pll = new B_Papers_System();
 
-    protected string[] stsd;
-
-    protected DataTable tabesd;
-
     protected void Page_Load(object sender, EventArgs e)
     {
         function.SetPageNoCache();
